@@ -22,6 +22,7 @@ namespace DatevConnector.GUI
 
         private CallSubscribers AlertCallSubscribers;
         private Call LastCall;
+        private StarfaceController StarfaceController = new StarfaceController();
 
         public StartSplash()
         {
@@ -37,6 +38,7 @@ namespace DatevConnector.GUI
             StarfaceController.AddCallEventHandler(CallEventHandler);
             StarfaceController.AddCallIdChangedEventHandler(CallIdChangedEventHandler);
             DatevController.AddDialHandler(DialFromDatev);
+            DatevController.AddDropHandler(DropFromDatev);
             // Master data and both connections are opened off the UI thread so the splash can
             // paint; every UI touch from there goes through InvokeIfRequired.
             new Thread(ConnectionStartThread).Start();
@@ -292,7 +294,7 @@ namespace DatevConnector.GUI
 
         private void NotifyUserAboutCall(Call c)
         {
-            string title = c.Direction.Equals(CallDirection.IN) ? "Eingehender Anruf" : "Ausgehender Anruf";
+            string title = c.Direction.Equals(CallDirection.Incoming) ? "Eingehender Anruf" : "Ausgehender Anruf";
             // Falls back to the bare number when there is no contact or its name is null or empty.
             string contactString = c.Contact == null || c.Contact.Name == null || c.Contact.Name.Equals(string.Empty) ? c.Number.ToString() : string.Format("{0} ({1})", c.Contact.Name, c.Number);
             string message = String.Format("Klicken Sie hier, um zu diesem Gespräch mit {0} das Gesprächs- und Notizfenster zu öffnen.", contactString);

@@ -141,9 +141,10 @@ namespace DatevConnector.IStarface
             proxy.addConnectionEventListener(connectionEventHandler);
             proxy.connect();
             requests = (UciCallRequests) proxy.getRequests(typeof(UciCallRequests));
-            // Only call events are subscribed here; the queue handler gets no subscription in this
-            // method, so it raises nothing unless one is made elsewhere.
+            // Call events and queue events each go to their handler; the call handler leaves queue
+            // calls to the queue handler.
             proxy.subscribeEventsAsync(callEventHandler, typeof (UciCallEvents));
+            proxy.subscribeEventsAsync(queueEventHandler, typeof (UciQueueEvents));
             queueRequests = (UciQueueRequests) proxy.getRequests(typeof (UciQueueRequests));
             // Add throws on a duplicate account ID, so calling Open twice without Close fails
             // here.

@@ -1,7 +1,6 @@
 using System;
-using DatevConnector.Domain;
 
-namespace DatevConnector.ICyteren {
+namespace DatevConnector.Domain {
     /// <summary>
     /// Carries the phone-system connection state; State is true when connected, and is settable, so
     /// a handler can change it after construction.
@@ -14,14 +13,14 @@ namespace DatevConnector.ICyteren {
     }
 
     /// <summary>
-    /// Delegate method for events send by the cyteren controller.
+    /// Delegate method for events sent by the PBX controller.
     /// </summary>
-    public delegate void CyterenCallEventHandler(Object sender, CallEvent e);
+    public delegate void PbxCallEventHandler(Object sender, CallEvent e);
 
     /// <summary>
     /// Raised when a call's ID changes.
     /// </summary>
-    public delegate void CyterenCallIdChangedEventHandler(Object sender, CallIdChangedEvent e);
+    public delegate void PbxCallIdChangedEventHandler(Object sender, CallIdChangedEvent e);
 
-    public delegate void CyterenConnectionStateHandler(Object sender, ConnectionEventArgs e);
+    public delegate void PbxConnectionStateHandler(Object sender, ConnectionEventArgs e);
 }
