@@ -118,7 +118,7 @@ namespace DatevConnector.Tests
         {
             Port = port;
             process = Process.Start(new ProcessStartInfo("mono",
-                string.Format("\"{0}\" {1} {2} {3} 500=Support", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "StarfaceServer.exe"), port, Login, Password))
+                string.Format("\"{0}\" {1} {2} {3} 500=Support", Path.Combine(Path.GetDirectoryName(typeof(StarfaceStandIn).Assembly.Location), "StarfaceServer.exe"), port, Login, Password))
             {
                 UseShellExecute = false,
                 RedirectStandardInput = true,
