@@ -5,6 +5,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,7 +29,12 @@ namespace DatevConnector.Tests
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(home, ".local", "share"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(home, ".config"));
             Environment.SetEnvironmentVariable("DATEV_STUB_PORT", DatevPort.ToString());
+            // Mono keeps SetEnvironmentVariable to itself; the native stand-in reads getenv.
+            setenv("DATEV_STUB_PORT", DatevPort.ToString(), 1);
         }
+
+        [DllImport("libc")]
+        private static extern int setenv(string name, string value, int overwrite);
 
         public static void Ensure() { }
 
@@ -46,10 +53,31 @@ namespace DatevConnector.Tests
         public static LineClient ConnectToDatev()
         {
             Ensure();
+            LoadOleaut32();
+            return new LineClient(new TcpClient("127.0.0.1", DatevPort));
+        }
+
+        /// <summary>
+        /// Apart, since Mono loads a method's native libraries when it compiles the method.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void LoadOleaut32()
+        {
             Guid none = Guid.NewGuid();
             uint reserved = 0;
             ROT.GetActiveObject(ref none, ref reserved, out object _);
-            return new LineClient(new TcpClient("127.0.0.1", DatevPort));
+        }
+
+        /// <summary>
+        /// Waits up to ten seconds until the program's BuddyAdapter stands in the table.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public static void WaitForAdapter()
+        {
+            Guid adapter = new Guid("D8CA0C15-8585-494A-93DF-07D706629793");
+            uint reserved = 0;
+            for (int i = 0; i < 100 && ROT.GetActiveObject(ref adapter, ref reserved, out object _) != 0; i++)
+                System.Threading.Thread.Sleep(100);
         }
     }
 

@@ -115,10 +115,7 @@ namespace DatevConnector.Tests
             ui.Start();
             created.Wait();
             starface.WaitFor("login: " + StarfaceStandIn.Login);
-            Guid adapter = new Guid("D8CA0C15-8585-494A-93DF-07D706629793");
-            uint reserved = 0;
-            for (int i = 0; i < 100 && ROT.GetActiveObject(ref adapter, ref reserved, out object _) != 0; i++)
-                Thread.Sleep(100);
+            TestEnvironment.WaitForAdapter();
         }
 
         public void Dispose()
