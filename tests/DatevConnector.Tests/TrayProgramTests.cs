@@ -110,10 +110,10 @@ namespace DatevConnector.Tests
                 splash = new StartSplash();
                 created.Set();
                 Application.Run(splash);
-            });
+            }) { IsBackground = true };
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
-            created.Wait();
+            Assert.True(created.Wait(10000));
             starface.WaitFor("login: " + StarfaceStandIn.Login);
             TestEnvironment.WaitForAdapter();
         }
