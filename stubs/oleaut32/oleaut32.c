@@ -162,8 +162,8 @@ static pthread_mutex_t clients_lock = PTHREAD_MUTEX_INITIALIZER;
 
 static void send_line(int fd, const char *line)
 {
-    if (send(fd, line, strlen(line), MSG_NOSIGNAL) < 0 || send(fd, "\n", 1, MSG_NOSIGNAL) < 0)
-        return;
+    if (send(fd, line, strlen(line), MSG_NOSIGNAL) >= 0)
+        send(fd, "\n", 1, MSG_NOSIGNAL);
 }
 
 /* Prints a line on standard error and to every client. */

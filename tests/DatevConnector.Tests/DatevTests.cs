@@ -81,7 +81,7 @@ namespace DatevConnector.Tests
             DatevDialEventArgs dial = ConnectedController.Next(requests);
             Assert.Equal("d1", dial.CallID);
             Assert.Equal("0891234567", dial.CalledNumber);
-            Assert.Equal(0, requests.Count);
+            Assert.Empty(requests);
         }
 
         [Fact]
