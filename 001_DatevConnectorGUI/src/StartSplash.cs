@@ -51,7 +51,7 @@ namespace DatevConnector.GUI
             {
                 UpdateStammdaten();
                 // Grey icon until ConnectionStateUpdate reports a live connection.
-                TrayIcon.Icon = Resources.Logo_32_32_grey;
+                Program.InvokeIfRequired(this, () => TrayIcon.Icon = Resources.Logo_32_32_grey);
                 OpenStarfaceConnection();
                 OpenDatevConnection();
             }

@@ -27,6 +27,8 @@ namespace Datev.Stammdatendienst
             string path = Environment.GetEnvironmentVariable(PathVariable);
             if (string.IsNullOrEmpty(path))
                 throw new FileNotFoundException(PathVariable + " is not set");
+            if (!File.Exists(path))
+                throw new FileNotFoundException(PathVariable + " names no file", path);
             return File.ReadAllLines(path)
                 .Where(line => line.Trim().Length > 0 && !line.TrimStart().StartsWith("#"))
                 .Select(line => line.Split(';'))

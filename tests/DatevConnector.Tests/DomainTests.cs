@@ -167,6 +167,9 @@ namespace DatevConnector.Tests
             Environment.SetEnvironmentVariable("DATEV_STAMMDATEN", masterData + ".missing");
 
             Assert.Throws<FileNotFoundException>(() => new StammdatenService().Initialize());
+
+            Environment.SetEnvironmentVariable("DATEV_STAMMDATEN", Path.Combine(masterData + ".missing", "adr.txt"));
+            Assert.Throws<FileNotFoundException>(() => new StammdatenService().Initialize());
         }
 
         [Fact]

@@ -153,7 +153,7 @@ namespace DatevConnector.Tests
                 RedirectStandardOutput = true
             });
             new System.Threading.Thread(() => LineClient.Pump(process.StandardOutput.ReadLine, output)) { IsBackground = true }.Start();
-            Assert.Contains("listening", WaitFor("listening"));
+            WaitFor("listening");
         }
 
         public void Type(string line)

@@ -138,6 +138,12 @@ namespace DatevConnector.Tests
             Assert.StartsWith("NewCall Direction=eDirIncoming CallState=eCSOffered CallID=tray-1 CalledNumber=+49301234567 AdressatenId=4711-0001 Adressatenname=Mustermann GmbH",
                 datev.Next());
 
+            datev.Send("dial 0891234567 tray-3");
+            starface.WaitFor("placeCallWithPhone number=0891234567");
+            datev.Send("drop tray-3");
+            starface.WaitFor("hangupCall callId=tray-3");
+            Assert.Equal(new[] { "Dial: 0x00000000", "Drop: 0x00000000" }, new[] { datev.Next(), datev.Next() });
+
             var beenden = (ToolStripMenuItem)typeof(StartSplash).GetField("beendenToolStripMenuItem", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(splash);
             splash.Invoke((MethodInvoker)beenden.PerformClick);
             Assert.True(ui.Join(10000));
