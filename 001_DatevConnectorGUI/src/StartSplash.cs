@@ -86,7 +86,7 @@ namespace DatevConnector.GUI
             if (Self.Default.StarfaceAddress.Equals(String.Empty) || Self.Default.StarfacePort.Equals(String.Empty) || Self.Default.StarfaceLogin.Equals(String.Empty) || Self.Default.StarfacePassword.Equals(String.Empty))
             {
                 NotifyUserError("Bitte konfigurieren Sie den DATEV Connector for STARFACE bevor er verwendet werden kann.");
-                ShowSettings();
+                Program.InvokeIfRequired(this, () => ShowSettings());
                 return;
             }
             int port;
@@ -123,7 +123,7 @@ namespace DatevConnector.GUI
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message);
+                Program.InvokeIfRequired(this, () => MessageBox.Show(this, e.Message));
             }
         }
 

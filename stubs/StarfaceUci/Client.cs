@@ -7,8 +7,9 @@
 //   server: EVENT|callid|oldId|newId
 //   server: EVENT|queuecall|state|callId|queueAccountId|callerNumber|callerName|incoming|connected
 //   server: EVENT|queuecallid|oldId|newId
-// Times are milliseconds since 1970. After a lost connection it reports false and, with
-// autoReconnect, logs in again every second until it can report true.
+// Times are milliseconds since 1970; a queue call's connected time is 0, handed on as null, while
+// the caller waits. After a lost connection it reports false and, with autoReconnect, logs in
+// again every second until it can report true.
 using de.starface.integration.uci.java.v30.messages.events;
 using de.starface.integration.uci.java.v30.messages.requests;
 using de.starface.integration.uci.java.v30.types;
@@ -344,7 +345,7 @@ namespace de.starface.integration.uci.v30.client
                     break;
                 case "queuecall":
                     queueEvents?.queueCallEvent(new UciQueueCall(e[3], CallState.valueOf(e[2]),
-                        new global::java.lang.Integer(int.Parse(e[4])), e[5], e[6], Time(e[7]), Time(e[8])));
+                        new global::java.lang.Integer(int.Parse(e[4])), e[5], e[6], Time(e[7]), e[8] == "0" ? null : Time(e[8])));
                     break;
                 case "queuecallid":
                     queueEvents?.queueCallChangedIdEvent(e[2], e[3]);

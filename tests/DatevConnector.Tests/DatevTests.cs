@@ -53,9 +53,14 @@ namespace DatevConnector.Tests
             call.State = CallState.Active;
             call.Success = true;
             DatevController.SendCallInfo(call);
+            // Name and note swapped: the same summed hash, yet another update.
+            call.Contact.Name = "Rückruf";
+            call.Note = "Mustermann GmbH";
+            DatevController.SendCallInfo(call);
 
             Assert.Equal("NewCall Direction=eDirIncoming CallState=eCSOffered CallID=" + id + " CalledNumber=+49301234567 AdressatenId=4711-0001 Adressatenname=Mustermann GmbH DataSource=DATEV_Adressaten Note=Rückruf", datev.Next());
             Assert.StartsWith("CallStateChanged Direction=eDirIncoming CallState=eCSConnected CallID=" + id, datev.Next());
+            Assert.EndsWith("Adressatenname=Rückruf DataSource=DATEV_Adressaten Note=Mustermann GmbH", datev.Next());
         }
 
         [Fact]

@@ -80,6 +80,7 @@ namespace DatevConnector.Tests
             Assert.Equal("q1", e.Id);
             Assert.Equal("Support", e.QueueName);
             Assert.Equal("0301234567", e.CallerNumber);
+            Assert.Equal(e.IncomingTime, e.Timestamp);
         }
 
         [Fact]

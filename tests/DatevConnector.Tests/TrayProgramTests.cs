@@ -176,4 +176,42 @@ namespace DatevConnector.Tests
             Assert.True(call.IsTransmitted);
         }
     }
+
+    /// <summary>
+    /// The tray program's start with a connection setting empty.
+    /// </summary>
+    public class UnconfiguredStartTests
+    {
+        [Fact]
+        public void SettingsOpenOnTheUiThread()
+        {
+            TestEnvironment.Ensure();
+            Stored.Default.StarfaceAddress = string.Empty;
+            StartSplash splash = null;
+            var ui = new Thread(() => Application.Run(splash = new StartSplash())) { IsBackground = true };
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+
+            SettingsDialog dialog = null;
+            for (int i = 0; i < 200 && dialog == null; i++)
+            {
+                Thread.Sleep(100);
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                {
+                    if (form is SettingsDialog)
+                        dialog = (SettingsDialog)form;
+                    else if (form.Text.EndsWith("Fehler"))
+                        form.Invoke((MethodInvoker)form.Close);
+                }
+            }
+
+            Assert.True((bool)dialog.Invoke((Func<bool>)(() => Thread.CurrentThread == ui)));
+            dialog.Invoke((MethodInvoker)SettingsDialogTests.Find<Button>(dialog, "B_Abort").PerformClick);
+            TestEnvironment.WaitForAdapter();
+            splash.Invoke((MethodInvoker)splash.Close);
+            Assert.True(ui.Join(10000));
+            DatevController.DatevDial = null;
+            DatevController.DatevDrop = null;
+        }
+    }
 }

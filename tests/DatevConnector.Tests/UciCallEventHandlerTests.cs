@@ -73,6 +73,9 @@ namespace DatevConnector.Tests
 
             Assert.Equal("00491234567", raised.Single().CalledNumber);
             Assert.Equal("0001", raised.Single().CallerNumber);
+
+            Feed(C(CallState.RINGING, caller: null));
+            Assert.Null(raised.Last().CallerNumber);
         }
 
         [Fact]

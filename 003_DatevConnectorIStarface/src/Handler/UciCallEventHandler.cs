@@ -299,8 +299,8 @@ namespace DatevConnector.IStarface.Handler
         }
 
         /// <summary>
-        /// With prefix "0", "0049301234" becomes "049301234": only the first character is cut,
-        /// whatever the prefix length.
+        /// With prefix "0", "0049301234" becomes "049301234": the prefix is cut, whatever its
+        /// length.
         /// </summary>
         protected string filterDialPrefix(String number)
         {
@@ -308,17 +308,18 @@ namespace DatevConnector.IStarface.Handler
                     && isExternal(number)
                     && number.StartsWith(dialPrefix + "00"))
             {
-                return number.Substring(1);
+                return number.Substring(dialPrefix.Length);
             }
             return number;
         }
 
         /// <summary>
-        /// Numbers longer than five characters are taken as external; a null number throws here.
+        /// Numbers longer than five characters are taken as external; a null (suppressed) number is
+        /// not.
         /// </summary>
         private bool isExternal(String number)
         {
-            return number.Length > 5;
+            return number != null && number.Length > 5;
         }
 
         /// <summary>

@@ -54,9 +54,10 @@ namespace DatevConnector.IStarface.Handler
             var incomingTime = uqc.getIncommingTime();
             var connectedTime = uqc.getConnectedTime();
             var epochStart = new System.DateTime(1970, 1, 1, 0, 0, 0, System.DateTimeKind.Utc);            
-            // Same local-time shift as call events; both timestamps must be non-null.
+            // Same local-time shift as call events; a caller still waiting in the queue has no
+            // connected time yet, so the incoming time counts.
             var incomingDateTime = epochStart.AddMilliseconds(incomingTime.getTime() - incomingTime.getTimezoneOffset() * 60 * 1000);
-            var connectedDateTime = epochStart.AddMilliseconds(connectedTime.getTime() - connectedTime.getTimezoneOffset() * 60 * 1000);
+            var connectedDateTime = connectedTime == null ? System.DateTime.MinValue : epochStart.AddMilliseconds(connectedTime.getTime() - connectedTime.getTimezoneOffset() * 60 * 1000);
             var e = new QueueCallEvent(uqc.getCallId(), uqc.getState().toString(), incomingDateTime, connectedDateTime,
                 queueName, uqc.getCallerNumber(), uqc.getCallerName(), uqc.getQueueAccountId().intValue());
             CallEvent(this, new StarfaceCallEventArgs(e));

@@ -71,8 +71,7 @@ namespace DatevConnector.IDatev
         }
 
         /// <summary>
-        /// Equality is decided only by type and hash, so two different calls whose hashes collide
-        /// count as equal and the second update is skipped.
+        /// Equal when type and every field match; the hash only rules out calls early.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -97,7 +96,11 @@ namespace DatevConnector.IDatev
                 return false;
             }
 
-            return true;
+            DatevCall other = (DatevCall)obj;
+            return AdressatenId == other.AdressatenId && Adressatenname == other.Adressatenname && Begin == other.Begin &&
+                CallID == other.CallID && CallState == other.CallState && CalledNumber == other.CalledNumber &&
+                DataSource == other.DataSource && Direction == other.Direction && End == other.End &&
+                Note == other.Note && SyncID == other.SyncID;
         }
 
         /// <summary>

@@ -45,13 +45,17 @@ namespace DatevConnector.IDatev
         }
 
         /// <summary>
-        /// Revokes using the id stored at registration, so OpenConnections must have run first.
+        /// Revokes using the id stored at registration, so OpenConnections must have run first; a
+        /// nonzero error code fails like an exception.
         /// </summary>
         public static void CloseConnections()
         {
             try
             {
-                ROT.RevokeActiveObject(regIDAdapter, null);
+                if (ROT.RevokeActiveObject(regIDAdapter, null) != 0)
+                {
+                    throw new DatevConnectionException("Unregistering Buddy failed.");
+                }
             }
             catch
             {
