@@ -175,7 +175,7 @@ namespace DatevConnector.GUI
             }
             else
             {
-                var datevContacts = currentCall.PossibleContacts.FindAll(o => o.Source.Equals("DATEV_Adressaten"));
+                var datevContacts = currentCall.PossibleContacts.FindAll(o => o.Source.Equals(CallDataSource.Datev));
                 if (datevContacts.Count() == 1 && Self.Default.PrioritizeSdd)
                 {
                     currentCall.Contact = datevContacts.First();
@@ -234,7 +234,7 @@ namespace DatevConnector.GUI
                 return false;
             if (Self.Default.AutoSendCallOnlyOnSddMatch)
             {
-                if (call.PossibleContacts.FindAll(o => o.Source.Equals("DATEV_Adressaten")).Count == 0)
+                if (call.PossibleContacts.FindAll(o => o.Source.Equals(CallDataSource.Datev)).Count == 0)
                     return false;
             }
             if (Self.Default.AutoSendCallOnlyOnExternal && call.IsInternal)
