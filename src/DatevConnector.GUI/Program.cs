@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Reflection;
 using DatevConnector.GUI.Properties;
-using Self = DatevConnector.GUI.Properties.Settings;
+using AppSettings = DatevConnector.GUI.Properties.Settings;
 
 namespace DatevConnector.GUI
 {
@@ -54,12 +54,12 @@ namespace DatevConnector.GUI
                 {
                     // Settings are stored per version, so after an update the previous values are
                     // pulled in once before the flag is cleared.
-                    if (Self.Default.SettingsNeedUpgrade)
+                    if (AppSettings.Default.SettingsNeedUpgrade)
                     {
                         try
                         {
-                            Self.Default.Upgrade();
-                            Self.Default.Reload();
+                            AppSettings.Default.Upgrade();
+                            AppSettings.Default.Reload();
                         }
                         catch (Exception)
                         {
@@ -68,8 +68,8 @@ namespace DatevConnector.GUI
                         {
                             // Runs even when the upgrade throws, so a failing upgrade is not
                             // retried on every start.
-                            Self.Default.SettingsNeedUpgrade = false;
-                            Self.Default.Save();
+                            AppSettings.Default.SettingsNeedUpgrade = false;
+                            AppSettings.Default.Save();
                         }
                     }
                     Application.Run(new StartSplash());

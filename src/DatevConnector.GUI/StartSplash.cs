@@ -9,7 +9,7 @@ using DatevConnector.Service;
 using DatevConnector.IStarface;
 using DatevConnector.Domain;
 using System.Linq;
-using Self = DatevConnector.GUI.Properties.Settings;
+using AppSettings = DatevConnector.GUI.Properties.Settings;
 
 namespace DatevConnector.GUI
 {
@@ -27,9 +27,9 @@ namespace DatevConnector.GUI
         public StartSplash()
         {
             InitializeComponent();
-            if(!Self.Default.CountryPrefix.Equals(String.Empty))
+            if(!AppSettings.Default.CountryPrefix.Equals(String.Empty))
             {
-                PhoneNumber.countryCode = Self.Default.CountryPrefix;
+                PhoneNumber.countryCode = AppSettings.Default.CountryPrefix;
             }
 
             TrayIcon.BalloonTipClicked += OpenCallWindowFromBalloon;
@@ -83,7 +83,7 @@ namespace DatevConnector.GUI
 
             // Any empty connection field stops the connect attempt and opens the settings; a
             // confirmed dialog retries through ShowSettings.
-            if (Self.Default.StarfaceAddress.Equals(String.Empty) || Self.Default.StarfacePort.Equals(String.Empty) || Self.Default.StarfaceLogin.Equals(String.Empty) || Self.Default.StarfacePassword.Equals(String.Empty))
+            if (AppSettings.Default.StarfaceAddress.Equals(String.Empty) || AppSettings.Default.StarfacePort.Equals(String.Empty) || AppSettings.Default.StarfaceLogin.Equals(String.Empty) || AppSettings.Default.StarfacePassword.Equals(String.Empty))
             {
                 NotifyUserError("Bitte konfigurieren Sie den DATEV Connector for STARFACE bevor er verwendet werden kann.");
                 Program.InvokeIfRequired(this, () => ShowSettings());
@@ -92,14 +92,14 @@ namespace DatevConnector.GUI
             int port;
             // A port that does not parse becomes 0 and is then raised to 1, so the connection is
             // always prepared with a positive port.
-            int.TryParse(Self.Default.StarfacePort, out port);
+            int.TryParse(AppSettings.Default.StarfacePort, out port);
             port = port < 1 ? 1 : port;
 
             int httpsPort;
-            int.TryParse(Self.Default.HttpsPort, out httpsPort);
+            int.TryParse(AppSettings.Default.HttpsPort, out httpsPort);
             httpsPort = httpsPort < 1 ? 1 : httpsPort;
 
-            StarfaceController.PrepareConnection(Self.Default.StarfaceAddress, port, Self.Default.StarfaceLogin, Self.Default.StarfacePassword, Application.ProductName.Replace(" ", String.Empty), ApplicationPresharedKey, httpsPort, Self.Default.DialPrefix);
+            StarfaceController.PrepareConnection(AppSettings.Default.StarfaceAddress, port, AppSettings.Default.StarfaceLogin, AppSettings.Default.StarfacePassword, Application.ProductName.Replace(" ", String.Empty), ApplicationPresharedKey, httpsPort, AppSettings.Default.DialPrefix);
             try
             {
                 NotifyUserInfo("Verbindung zur STARFACE wird aufgebaut...");
@@ -152,7 +152,7 @@ namespace DatevConnector.GUI
         private void CallEventHandler(object sender, CallEvent e)
         {
             Call currentCall;
-            CallService callService = new CallService(Self.Default.ResetCallTimeOnTransfer);
+            CallService callService = new CallService(AppSettings.Default.ResetCallTimeOnTransfer);
             try
             {
                 // Events the call service rejects with InvalidOperationException are dropped
@@ -164,7 +164,7 @@ namespace DatevConnector.GUI
                 return;
             }
 
-            if (Self.Default.IgnoreInternalCalls && currentCall.IsInternal)
+            if (AppSettings.Default.IgnoreInternalCalls && currentCall.IsInternal)
                 return;
 
             // A single candidate is always taken; with several, a contact is picked only when
@@ -176,7 +176,7 @@ namespace DatevConnector.GUI
             else
             {
                 var datevContacts = currentCall.PossibleContacts.FindAll(o => o.Source.Equals(CallDataSource.Datev));
-                if (datevContacts.Count() == 1 && Self.Default.PrioritizeSdd)
+                if (datevContacts.Count() == 1 && AppSettings.Default.PrioritizeSdd)
                 {
                     currentCall.Contact = datevContacts.First();
                 }
@@ -196,12 +196,12 @@ namespace DatevConnector.GUI
             {
                 // With OpenCallWindowOnAnswer set, an unsuccessful call stays unshown, so a later
                 // event for the same call can still show it once it succeeds.
-                if(Self.Default.OpenCallWindowOnAnswer && !currentCall.Success)
+                if(AppSettings.Default.OpenCallWindowOnAnswer && !currentCall.Success)
                 {
                     return;
                 }
                 currentCall.WasShownToUser = true;
-                if (!Self.Default.OpenCallWindow)
+                if (!AppSettings.Default.OpenCallWindow)
                 {
                     // Kept for the balloon click, which opens the window for this call once and
                     // then clears it.
@@ -230,18 +230,18 @@ namespace DatevConnector.GUI
             // filters below apply only before the first send.
             if (call.IsTransmitted)
                 return true;
-            if (!Self.Default.AutoSendCallToDatev)
+            if (!AppSettings.Default.AutoSendCallToDatev)
                 return false;
-            if (Self.Default.AutoSendCallOnlyOnSddMatch)
+            if (AppSettings.Default.AutoSendCallOnlyOnSddMatch)
             {
                 if (call.PossibleContacts.FindAll(o => o.Source.Equals(CallDataSource.Datev)).Count == 0)
                     return false;
             }
-            if (Self.Default.AutoSendCallOnlyOnExternal && call.IsInternal)
+            if (AppSettings.Default.AutoSendCallOnlyOnExternal && call.IsInternal)
             {
                 return false;
             }
-            if (Self.Default.AutoSendCallOnlyOnAnswered && !call.Success)
+            if (AppSettings.Default.AutoSendCallOnlyOnAnswered && !call.Success)
             {
                 return false;
             }
@@ -250,7 +250,7 @@ namespace DatevConnector.GUI
 
         private void newCallWindow(Call thisCall)
         {
-            CallWindow callWindow = new CallWindow(this, thisCall, Self.Default.AllowSendingFromCallWindow);
+            CallWindow callWindow = new CallWindow(this, thisCall, AppSettings.Default.AllowSendingFromCallWindow);
             callWindow.Show();
         }
 
