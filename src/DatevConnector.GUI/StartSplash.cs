@@ -354,7 +354,7 @@ namespace DatevConnector.GUI
         
         #region Events Form
 
-        private void StartSplash_Shown(object sendet, EventArgs e)
+        private void StartSplash_Shown(object sender, EventArgs e)
         {
             // Blocks the UI thread for five seconds so the splash stays on screen before it hides
             // into the tray.

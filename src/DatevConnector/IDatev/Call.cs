@@ -34,7 +34,7 @@ namespace DatevConnector.IDatev
         /// <summary>
         /// True until the call is first transmitted, so DATEV gets NewCall before CallStateChanged.
         /// </summary>
-        public bool FirstApperance
+        public bool FirstAppearance
         {
             get { return !IsTransmitted; }
         }

@@ -132,7 +132,7 @@ namespace DatevConnector.IDatev
 
                     // The first update of a call is sent as NewCall, later ones as
                     // CallStateChanged.
-                    if (c.FirstApperance)
+                    if (c.FirstAppearance)
                         obj.NewCall(ccall);
                     else
                         obj.CallStateChanged(ccall);
