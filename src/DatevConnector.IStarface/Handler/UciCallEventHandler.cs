@@ -55,7 +55,7 @@ namespace DatevConnector.IStarface.Handler
             this.dialPrefix = dialPrefix;
             this.IsFirstHangupEvent = true;
             this.IsRepeatedConnectEvent = false;
-            this.WasConsultationThisCall = false; ;
+            this.WasConsultationThisCall = false;
             // Starting at HANGUP means a HANGUP as the very first event already counts as a
             // repeat.
             this._lastState = de.starface.integration.uci.java.v30.values.CallState.HANGUP;
