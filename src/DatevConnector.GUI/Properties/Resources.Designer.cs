@@ -91,7 +91,7 @@ namespace DatevConnector.GUI.Properties {
         /// <summary>
         ///   Sucht eine lokalisierte Ressource des Typs System.Drawing.Bitmap.
         /// </summary>
-        internal static global::System.Drawing.Bitmap o_byte_small {
+        internal static global::System.Drawing.Bitmap zalladex_small {
             get {
                 object obj = ResourceManager.GetObject("zalladex_small", resourceCulture);
                 return ((global::System.Drawing.Bitmap)(obj));
